@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Phases of one leg's step cycle.
+/// </summary>
+public enum LegCyclePhase {
+	Stance = 0,
+	Lift = 1,
+	Flight = 2,
+	Land = 3,
+}

@@ -18,6 +18,19 @@ static class Host {
 		Game.Play(new StringReader(script));
 	}
 
+	/// <summary>Clicks a GUI point in the next frame and runs that frame.</summary>
+	public static void Click(int x, int y) {
+		Play("click " + x + " " + y + "\nwait 1");
+	}
+
+	public static string Screen { get { return string.Join("\n", Engine.screen); } }
+
+	/// <summary>From the main menu: start, skip the intro with a held mouse, reach level 1.</summary>
+	public static void StartGame() {
+		Click(511, 331);
+		Play("press mouse0\nwait 4\nrelease mouse0\nwait 1");
+	}
+
 	public static T Get<T>(string name) where T : class {
 		return GameObject.Find(name).GetComponent<T>();
 	}

@@ -31,6 +31,15 @@ static class Host {
 		Play("press mouse0\nwait 4\nrelease mouse0\nwait 1");
 	}
 
+	/// <summary>Level 1 with no skeletons: the spawner stops and the live ones go.</summary>
+	public static void Calm() {
+		Get<Monster_controller>("Monster_controller").monster_max = 0;
+		foreach (GameObject go in Engine.objects)
+			if (go.name.StartsWith("skeleton_") && go.name.EndsWith("(Clone)"))
+				Object.Destroy(go);
+		Play("wait 1");
+	}
+
 	public static T Get<T>(string name) where T : class {
 		return GameObject.Find(name).GetComponent<T>();
 	}

@@ -6,12 +6,8 @@ public class HeroTests {
 	static Animator animator;
 
 	static void Level1() {
-		Host.Start();
-		Host.Play("wait 1");
-		Host.StartGame();
-		white = GameObject.FindWithTag("Player");
+		white = Host.Level1();
 		animator = white.GetComponent<Animator>();
-		Host.Calm();
 	}
 
 	/// <summary>A skeleton's attack area with that tag, placed on the hero.</summary>

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,13 +32,48 @@ static class Host {
 		Play("press mouse0\nwait 4\nrelease mouse0\nwait 1");
 	}
 
-	/// <summary>Level 1 with no skeletons: the spawner stops and the live ones go.</summary>
+	/// <summary>Level 1 with the spawner stopped, its skeletons gone, and the tornado skeleton
+	/// kept from firing.</summary>
 	public static void Calm() {
 		Get<Monster_controller>("Monster_controller").monster_max = 0;
 		foreach (GameObject go in Engine.objects)
-			if (go.name.StartsWith("skeleton_") && go.name.EndsWith("(Clone)"))
+			if (go.name.StartsWith("skeleton_") && go.name.EndsWith(")") && go.name != "skeleton_tornado(Clone)")
 				Object.Destroy(go);
+		Get<skeleton_attack>("skeleton_tornado(Clone)").attack_clock = -1;
 		Play("wait 1");
+	}
+
+	/// <summary>Level 1 from the menu, calm, with the hero at the origin.</summary>
+	public static GameObject Level1() {
+		Start();
+		Play("wait 1");
+		StartGame();
+		Calm();
+		return GameObject.FindWithTag("Player");
+	}
+
+	/// <summary>One skeleton from the spawner, set at that point and kept from firing.</summary>
+	public static skeleton_blood Skeleton(Vector3 position) {
+		var spawner = Get<Monster_controller>("Monster_controller");
+		spawner.monster_max = Monster_controller.monster_sum + 1;
+		Play("wait 1");
+		spawner.monster_max = 0;
+		GameObject skeleton = Engine.objects.Last(go => go.name.StartsWith("skeleton_") && go.name.EndsWith("(Clone)"));
+		skeleton.transform.position = position;
+		Play("wait 1");
+		skeleton.GetComponent<skeleton_attack>().attack_clock = -1;
+		return skeleton.GetComponent<skeleton_blood>();
+	}
+
+	/// <summary>The hero steps on the boss trigger and back; the dragon comes.</summary>
+	public static dragon_blood Dragon() {
+		Transform white = GameObject.FindWithTag("Player").transform;
+		Vector3 was = white.position;
+		white.position = GameObject.Find("skeleton_awake").transform.position;
+		Play("wait 1");
+		white.position = was;
+		Play("wait 1");
+		return Get<dragon_blood>("dragon(Clone)/dragon_body");
 	}
 
 	public static T Get<T>(string name) where T : class {

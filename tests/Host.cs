@@ -52,12 +52,17 @@ static class Host {
 		return GameObject.FindWithTag("Player");
 	}
 
-	/// <summary>One skeleton from the spawner, set at that point and kept from firing.</summary>
-	public static skeleton_blood Skeleton(Vector3 position) {
+	/// <summary>One skeleton from the spawner (of that kind, if given), set at that point and kept
+	/// from firing.</summary>
+	public static skeleton_blood Skeleton(Vector3 position, string kind = null) {
 		var spawner = Get<Monster_controller>("Monster_controller");
+		GameObject[] kinds = spawner.monster_;
+		if (kind != null)
+			spawner.monster_ = kinds.Where(k => k.name == "skeleton_" + kind).ToArray();
 		spawner.monster_max = Monster_controller.monster_sum + 1;
 		Play("wait 1");
 		spawner.monster_max = 0;
+		spawner.monster_ = kinds;
 		GameObject skeleton = Engine.objects.Last(go => go.name.StartsWith("skeleton_") && go.name.EndsWith("(Clone)"));
 		skeleton.transform.position = position;
 		Play("wait 1");

@@ -27,7 +27,7 @@ public class ice_wall : MonoBehaviour {
 			this_transform.position = this_transform.position + 0.3125f * this_transform.up;
 			// Scale grows linearly during the rise; with lifetime 300 the first frame gives 1/16
 			// of max_scale.
-			this_transform.localScale = max_scale * (1.0f - ((lifetime - lifetime_grow) / 16.0f));
+			this_transform.localScale = max_scale * (1.0f - ((lifetime - lifetime_grow - 1) / 16.0f));
 		}
 		if (lifetime < lifetime_end) {
 			this_transform.localScale = max_scale * (lifetime / 35.0f);

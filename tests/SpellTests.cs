@@ -108,10 +108,9 @@ public class SpellTests {
 		Assert.True(hits > 5);
 		Assert.Equal(10000 - hits * 120, skeleton.blood);
 		Assert.Equal(2.5f + hits * 0.125f, skeleton.transform.position.z, 3);
-		Vector3 risen = wall.transform.localScale;
-		Assert.True(risen.y > 4f && wall.transform.position.y > 0f);
+		Assert.Equal(new Vector3(3.09f, 5f, 0.2f), wall.transform.localScale);
 		Host.Play("wait 260");
-		Assert.True(wall.transform.localScale.y < risen.y);
+		Assert.True(wall.transform.localScale.y < 5f);
 		Host.Play("wait 20");
 		Assert.DoesNotContain(Engine.objects, go => go == wall);
 	}

@@ -38,9 +38,7 @@ public class MenuTests {
 		Assert.False(Game.is_hard_.easy);
 		Assert.Equal(10000, Host.Get<white_blood>("white").max_blood);
 		Assert.Equal(80000, Host.Get<skeleton_blood>("skeleton_tornado(Clone)").max_blood);
-		GameObject.FindWithTag("Player").transform.position = new Vector3(25f, 0f, 0f);
-		Host.Play("wait 3");
-		Assert.Equal(1000000, Host.Get<dragon_blood>("dragon(Clone)/dragon_body").max_blood);
+		Assert.Equal(1000000, Host.Dragon().max_blood);
 	}
 
 	[Fact]

@@ -137,8 +137,7 @@ namespace UnityEngine
 	/// <summary>Plain data: no request is made.</summary>
 	public class WWW
 	{
-		public string url;
 		public string text = "";
-		public WWW(string url) { this.url = url; }
+		public WWW(string url) { }
 	}
 }

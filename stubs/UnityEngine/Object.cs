@@ -66,12 +66,6 @@ namespace UnityEngine
 		{
 			if (value is Object o && map.TryGetValue(o, out Object inside))
 				return inside;
-			if (value is Array array) {
-				var copy = (Array)array.Clone();
-				for (int i = 0; i < copy.Length; i++)
-					copy.SetValue(Remap(copy.GetValue(i), map), i);
-				return copy;
-			}
 			// Lists and dictionaries are copied, so no two objects share one.
 			if (value != null && value.GetType().IsGenericType && value is System.Collections.ICollection)
 				return Activator.CreateInstance(value.GetType(), value);

@@ -7,15 +7,14 @@ public class WWWTest : MonoBehaviour
     WWW wwwTest;
     void Start()
     {
-        Test();
+        StartCoroutine(Test());
         Debug.Log("jll");
     }
 
     /// <summary>
-    /// Returns IEnumerable, so calling it from Start builds the iterator without running any of its
-    /// body.
+    /// Runs as a coroutine from Start: it logs, waits for the request, then logs the reply.
     /// </summary>
-    IEnumerable Test()
+    IEnumerator Test()
     {
         Debug.Log("jll");
         wwwTest = new WWW("http://game.example/get_person_info.php?userid=xxx");

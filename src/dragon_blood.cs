@@ -164,7 +164,7 @@ public class dragon_blood : MonoBehaviour {
 			if (blood > 0) {
 				// For the first 30 of the 60 hurt frames the bar shows the last hit's damage
 				// draining away; a full bar spans half the screen width.
-				GUI.DrawTexture (new Rect (20, 20, Screen.width * (blood + Max(0, is_hurt - 30) * damage / 30) / (max_blood * 2), 18), blood_red);
+				GUI.DrawTexture (new Rect (20, 20, (long)Screen.width * (blood + Max(0, is_hurt - 30) * damage / 30) / (max_blood * 2), 18), blood_red);
 			}
 			int blood_show = blood + Max(0, is_hurt - 30) * damage / 30;
 			GUI.Label (new Rect ((19 + Screen.width / 2) + 5, 15, 200, 30), string.Empty + blood_show + "/ " + max_blood);

@@ -16,9 +16,9 @@ public class ice_wall : MonoBehaviour {
 		lifetime_grow = lifetime - 16;
 		this_transform = transform;
 		this_transform.localScale = Vector3.zero;
-		// Starts 3 units below so the 16 rise steps of 0.3125 bring it back exactly to its spawn
+		// Starts 5 units below so the 16 rise steps of 0.3125 bring it back exactly to its spawn
 		// height.
-		this_transform.position = this_transform.position - 3.0f * this_transform.up;
+		this_transform.position = this_transform.position - 5.0f * this_transform.up;
 	}
 	
 	// Update is called once per frame

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,7 +39,17 @@ public class MenuTests {
 		Assert.False(Game.is_hard_.easy);
 		Assert.Equal(10000, Host.Get<white_blood>("white").max_blood);
 		Assert.Equal(80000, Host.Get<skeleton_blood>("skeleton_tornado(Clone)").max_blood);
-		Assert.Equal(1000000, Host.Dragon().max_blood);
+		dragon_blood dragon = Host.Dragon();
+		Assert.Equal(1000000, dragon.max_blood);
+		// A blast on the dragon on a wide screen: its bar is drawn nearly full, half the screen wide.
+		Screen.width = 2400;
+		Host.Calm();
+		Host.Play("press u\nwait 11");
+		dragon.transform.position = Host.Get<ExplosionController>("white").magic_plot_light.transform.position;
+		Host.Play("release u\nwait 1");
+		Assert.Contains("/ 1000000\"", Host.Screen);
+		string bar = Engine.screen.Single(line => line.StartsWith("DrawTexture 20,20,"));
+		Assert.InRange(float.Parse(bar.Split(',')[2]), 1190f, 1200f);
 	}
 
 	[Fact]

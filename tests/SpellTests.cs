@@ -109,6 +109,7 @@ public class SpellTests {
 		Assert.Equal(10000 - hits * 120, skeleton.blood);
 		Assert.Equal(2.5f + hits * 0.125f, skeleton.transform.position.z, 3);
 		Assert.Equal(new Vector3(3.09f, 5f, 0.2f), wall.transform.localScale);
+		Assert.Equal(0f, wall.transform.position.y, 3);
 		Host.Play("wait 260");
 		Assert.True(wall.transform.localScale.y < 5f);
 		Host.Play("wait 20");

@@ -70,7 +70,8 @@ public class ToolsTests {
 		Engine.output = output;
 		new GameObject("www").AddComponent<WWWTest>();
 		Engine.Frame();
+		Assert.Equal("log jll\nlog jll\n", output.ToString().Replace("\r", ""));
 		Engine.Frame();
-		Assert.Equal("log jll\n", output.ToString().Replace("\r", ""));
+		Assert.Equal("log jll\nlog jll\nlog \n", output.ToString().Replace("\r", ""));
 	}
 }

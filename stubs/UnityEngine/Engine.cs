@@ -7,7 +7,8 @@ using System.Linq;
 namespace UnityEngine
 {
 	/// <summary>The host's side of the stand-in: it loads levels through the host's builders and runs
-	/// frames: Start, triggers, Update, root motion, LateUpdate, OnGUI, then destruction and loading.</summary>
+	/// frames: Start, triggers, Update, coroutines, root motion, LateUpdate, OnGUI, then destruction
+	/// and loading.</summary>
 	public static class Engine
 	{
 		public static TextWriter output = Console.Out;
@@ -21,6 +22,9 @@ namespace UnityEngine
 		internal static Dictionary<GameObject, float> doomed = new Dictionary<GameObject, float>();
 		internal static bool making_assets;
 		internal static int level_to_load = -1;
+		/// <summary>Coroutines resume once a frame after Update; whatever they wait on (a WWW makes no
+		/// request) is done by then.</summary>
+		internal static List<KeyValuePair<MonoBehaviour, System.Collections.IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, System.Collections.IEnumerator>>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		/// <summary>Live scene objects.</summary>
@@ -39,6 +43,7 @@ namespace UnityEngine
 			levels.Clear();
 			quit = false;
 			screen.Clear();
+			Screen.width = 1024;
 			Time.frameCount = 0;
 			Input.Clear();
 		}
@@ -72,6 +77,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.frameCount++;
+			var waiting = routines.ToList();
 			Input.NextFrame();
 			foreach (MonoBehaviour b in Behaviours(false)) {
 				b.started = true;
@@ -80,6 +86,9 @@ namespace UnityEngine
 			Triggers();
 			List<MonoBehaviour> running = Behaviours(true);
 			Send("Update", running);
+			foreach (var routine in waiting)
+				if (routine.Key.gameObject.destroyed || !routine.Value.MoveNext())
+					routines.Remove(routine);
 			foreach (Animator animator in scene.SelectMany(go => go.components).OfType<Animator>().Where(a => a.applyRootMotion).ToList()) {
 				Transform t = animator.transform;
 				t.rotation = Quaternion.AngleAxis(animator.GetFloat("Direction") * 0.1f, Vector3.up) * t.rotation;
@@ -140,7 +149,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 1024; } }
+		public static int width { get; set; } = 1024;
 		public static int height { get { return 768; } }
 	}
 

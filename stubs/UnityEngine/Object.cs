@@ -190,6 +190,13 @@ namespace UnityEngine
 		internal bool started;
 		readonly Dictionary<string, Delegate> messages = new Dictionary<string, Delegate>();
 
+		/// <summary>Runs the routine up to its first yield, then once a frame.</summary>
+		public void StartCoroutine(System.Collections.IEnumerator routine)
+		{
+			if (routine.MoveNext())
+				Engine.routines.Add(new KeyValuePair<MonoBehaviour, System.Collections.IEnumerator>(this, routine));
+		}
+
 		/// <summary>Runs the script's method of that name, public or private, if it has one.</summary>
 		internal void Call(string method, Collider other = null)
 		{

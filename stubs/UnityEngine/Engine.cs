@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static int level_to_load = -1;
 		/// <summary>Coroutines resume once a frame after Update; whatever they wait on (a WWW makes no
 		/// request) is done by then.</summary>
-		internal static List<KeyValuePair<MonoBehaviour, System.Collections.IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, System.Collections.IEnumerator>>();
+		internal static List<(MonoBehaviour behaviour, System.Collections.IEnumerator routine)> routines = new List<(MonoBehaviour, System.Collections.IEnumerator)>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		/// <summary>Live scene objects.</summary>
@@ -87,7 +87,7 @@ namespace UnityEngine
 			List<MonoBehaviour> running = Behaviours(true);
 			Send("Update", running);
 			foreach (var routine in waiting)
-				if (routine.Key.gameObject.destroyed || !routine.Value.MoveNext())
+				if (routine.behaviour.gameObject.destroyed || !routine.routine.MoveNext())
 					routines.Remove(routine);
 			foreach (Animator animator in scene.SelectMany(go => go.components).OfType<Animator>().Where(a => a.applyRootMotion).ToList()) {
 				Transform t = animator.transform;

@@ -194,7 +194,7 @@ namespace UnityEngine
 		public void StartCoroutine(System.Collections.IEnumerator routine)
 		{
 			if (routine.MoveNext())
-				Engine.routines.Add(new KeyValuePair<MonoBehaviour, System.Collections.IEnumerator>(this, routine));
+				Engine.routines.Add((this, routine));
 		}
 
 		/// <summary>Runs the script's method of that name, public or private, if it has one.</summary>

@@ -11,7 +11,7 @@ public class monster_rain : MonoBehaviour {
 	private Vector3 position_to_white;
 	private float distance;
 	
-	private int ice_attack_time = 80;
+	private int rain_attack_time = 80;
 	
 	// Use this for initialization
 	void Start () {
@@ -24,14 +24,14 @@ public class monster_rain : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Stops damaging once the hero is dead so health does not keep dropping.
-		if (white_blood_.blood > 0 && ice_attack_time >= 0) {
+		if (white_blood_.blood > 0 && rain_attack_time >= 0) {
 			position_to_white = white_transform.position - this_transform.position;
 			position_to_white.y = 0.0f;
 			distance = Vector3.Magnitude(position_to_white);
 			if (distance < 6) {
 				white_blood_.blood -= 10;
 			}			
-			ice_attack_time --;
+			rain_attack_time --;
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class IKSimple : IKSolver {
 	/// </summary>
 	public override void Solve (Transform[] bones, Vector3 target) {
 		
-		Transform rootBone		= bones[bones.Length-1];							//動かしたい関節
+		Transform tipBone		= bones[bones.Length-1];							//動かしたい関節
 		Vector3[] normal		= new Vector3[bones.Length-2];
 		float[] baseAngle		= new float[bones.Length-2];
 		Quaternion[] baseRot	= new Quaternion[bones.Length-2];
@@ -43,7 +43,7 @@ public class IKSimple : IKSolver {
 		positionAccuracy	= totalLength*0.001f;
 		
 		//根元からの現在位置と目標位置の距離
-		float preDistance	= (rootBone.position - bones[0].position).magnitude ;	//前回からの変化を見るため
+		float preDistance	= (tipBone.position - bones[0].position).magnitude ;	//前回からの変化を見るため
 		float distance		= (target - bones[0].position).magnitude ;				//ターゲットとの距離
 		
 		float baseA,baseB ;
@@ -101,7 +101,7 @@ public class IKSimple : IKSolver {
 				bones[i+1].localRotation	= newRot2;												//関節を回転
 			}
 			
-			preDistance	= (rootBone.position-bones[0].position).magnitude;		//動かしたいボーン先端と根元の距離
+			preDistance	= (tipBone.position-bones[0].position).magnitude;		//動かしたいボーン先端と根元の距離
 			
 			
 			//切り替え
@@ -129,6 +129,6 @@ public class IKSimple : IKSolver {
 		}		
 				
 		//根っこを目標位置に回転
-		bones[0].rotation	= Quaternion.AngleAxis(Vector3.Angle(rootBone.position - bones[0].position,target - bones[0].position),Vector3.Cross(rootBone.position - bones[0].position,target - bones[0].position)) * bones[0].rotation;
+		bones[0].rotation	= Quaternion.AngleAxis(Vector3.Angle(tipBone.position - bones[0].position,target - bones[0].position),Vector3.Cross(tipBone.position - bones[0].position,target - bones[0].position)) * bones[0].rotation;
 	}
 }

@@ -72,16 +72,16 @@ public class blackhole_controller : MonoBehaviour {//keeping time for particle s
 	}
 	
 	public int damage () {
-		float range = Random.value;
+		float factor = Random.value;
 		
 		//the damage of monster atteced by black hole has three level
-		if(range > 0.8f) range= 0.8f;
-		else if(range > 0.2f) range = 1;
-		else range = 1.5f;
+		if(factor > 0.8f) factor= 0.8f;
+		else if(factor > 0.2f) factor = 1;
+		else factor = 1.5f;
 		
 		// With a base of 50000 the three results are 40000 (20% chance), 50000 (60%) and 75000
 		// (20%).
-		return Mathf.CeilToInt(black_damage * range);
+		return Mathf.CeilToInt(black_damage * factor);
 	}
 	
 	void Update () {

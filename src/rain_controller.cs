@@ -44,9 +44,9 @@ public class rain_controller : MonoBehaviour {
 		if(rain_attacking) {
 			// Rain strength follows the remaining time; with 50 frames left there are 1000
 			// particles and damage of 100 at the base of 2.
-			int real_cd = rain_cd * 20;
-			particle_rain.maxParticles = real_cd;
-			particle_splash.maxParticles = real_cd;
+			int particle_count = rain_cd * 20;
+			particle_rain.maxParticles = particle_count;
+			particle_splash.maxParticles = particle_count;
 			real_damage = rain_cd * damage_;
 		}
 		

@@ -30,7 +30,7 @@ public class ice_wall : MonoBehaviour {
 			this_transform.localScale = max_scale * (1.0f - ((lifetime - lifetime_grow - 1) / 16.0f));
 		}
 		if (lifetime < lifetime_end) {
-			this_transform.localScale = max_scale * (lifetime / 35.0f);
+			this_transform.localScale = max_scale * (lifetime / (float)lifetime_end);
 		}
 		lifetime --;
 		if(lifetime <= 0){

@@ -140,8 +140,7 @@ public class skeleton_blood : MonoBehaviour {
 		if(blood == 0) {
 			animator_.SetBool("dead", true);
 			
-			CharacterController cc = GetComponent<CharacterController>();
-			cc.height = 0f;
+			GetComponent<CharacterController>().height = 0f;
 			
 			rigidbody.useGravity = true;
 		}

@@ -25,7 +25,7 @@ public class Explosion : MonoBehaviour
 
 
 		//廃棄制限時間
-        Destroy(base.gameObject, 5.0f);
+        Destroy(gameObject, 5.0f);
 	}
 
 }

@@ -24,7 +24,7 @@ public class Explosion2 : MonoBehaviour
             -= 6.5f * Time.deltaTime;
 
         //廃棄制限時間
-        Destroy(base.gameObject,5.0f);
+        Destroy(gameObject,5.0f);
 	}
 
 }

@@ -27,7 +27,7 @@ public class Explosion3 : MonoBehaviour
             -= 6.5f * Time.deltaTime;
 
         //廃棄制限時間
-        Destroy(base.gameObject, 5.0f);
+        Destroy(gameObject, 5.0f);
 	}
 
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
 		internal float worldRadius {
 			get {
 				Vector3 s = transform.lossyScale;
-				return size * Mathf.Abs(System.Math.Max(System.Math.Max(Mathf.Abs(s.x), Mathf.Abs(s.y)), Mathf.Abs(s.z)));
+				return size * System.Math.Max(System.Math.Max(Mathf.Abs(s.x), Mathf.Abs(s.y)), Mathf.Abs(s.z));
 			}
 		}
 	}
